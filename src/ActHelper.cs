@@ -203,10 +203,10 @@ namespace ActD3Hlpr
 				case ACTFieldType.CalcField:
 					// String-like types take their width from L_GetStringFieldLength. Fixed-width
 					// types use the constants below, and -1 marks MEMO and PICTURE as unbounded.
-					sResult = "STRING," + L_GetStringFieldLength( framework, Field ) + "," + Field.DisplayName;
+					sResult = "STRING," + L_GetStringFieldLength( framework, Manager, Field ) + "," + Field.DisplayName;
 					break;
 				case ACTFieldType.String:
-					sResult = "STRING," + L_GetStringFieldLength( framework, Field ) + "," + Field.DisplayName;
+					sResult = "STRING," + L_GetStringFieldLength( framework, Manager, Field ) + "," + Field.DisplayName;
 					break;
 				case ACTFieldType.Double:
 					sResult = "FLOAT,25," + Field.DisplayName;
@@ -224,10 +224,10 @@ namespace ActD3Hlpr
 					sResult = "STRING,255," + Field.DisplayName;
 					break;
 				case ACTFieldType.Memo :
-					sResult = "STRING," + L_GetStringFieldLength( framework, Field ) + "," + Field.DisplayName;
+					sResult = "STRING," + L_GetStringFieldLength( framework, Manager, Field ) + "," + Field.DisplayName;
 					break;
 				case ACTFieldType.Multi:
-					sResult = "STRING," + L_GetStringFieldLength( framework, Field ) + "," + Field.DisplayName;
+					sResult = "STRING," + L_GetStringFieldLength( framework, Manager, Field ) + "," + Field.DisplayName;
 					break;
 				case ACTFieldType.Note:
 					sResult = "MEMO,-1," + Field.DisplayName;
@@ -245,10 +245,10 @@ namespace ActD3Hlpr
 					sResult = "TIME,25," + Field.DisplayName;
 					break;
 				case ACTFieldType.TypeList:
-					sResult = "STRING," + L_GetStringFieldLength( framework, Field ) + "," + Field.DisplayName;
+					sResult = "STRING," + L_GetStringFieldLength( framework, Manager, Field ) + "," + Field.DisplayName;
 					break;
 				case ACTFieldType.MemoList:
-					sResult = "STRING," + L_GetStringFieldLength( framework, Field ) + "," + Field.DisplayName;
+					sResult = "STRING," + L_GetStringFieldLength( framework, Manager, Field ) + "," + Field.DisplayName;
 					break;
 				case ACTFieldType.Boolean:
 					sResult = "BOOLEAN,4," + Field.DisplayName;
@@ -264,15 +264,16 @@ namespace ActD3Hlpr
 		/// attempt to do this, and will reset to 255 if it can not find the field.
 		/// </summary>
 		/// <param name="framework"></param>
+		/// <param name="manager">The manager the field belongs to, which picks the fields table</param>
 		/// <param name="field"></param>
 		/// <returns></returns>
-		private static string L_GetStringFieldLength( ActFramework framework, Act.Framework.ComponentModel.DBFieldDescriptor field )
+		private static string L_GetStringFieldLength( ActFramework framework, MutableEntityManager manager, Act.Framework.ComponentModel.DBFieldDescriptor field )
 		{
 			string sLength;
 			try
 			{
 				sLength = "254";
-				Act.Framework.Database.FieldDescriptorCollection fields = framework.Fields.GetFields( RecordType.Contact );
+				Act.Framework.Database.FieldDescriptorCollection fields = framework.Fields.GetFields( manager == framework.Companies ? RecordType.Company : RecordType.Contact );
 				Act.Framework.Database.FieldDescriptor col = fields.FindByColumnName( field.ColumnName );
 				sLength = col.GetLength().ToString();
 				// The length is compared as text, so only a stored value of exactly 0 is replaced.

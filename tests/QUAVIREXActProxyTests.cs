@@ -70,7 +70,7 @@ namespace ActD3Hlpr.Tests
             Assert.Contains("TBL_CONTACT.LASTNAME=STRING,50,Last Name", items);
             Assert.Contains("TBL_CONTACT.BIRTH_DATE=DATE,4,Birth Date", items);
             Assert.Contains("TBL_CONTACT.NEWSLETTER=BOOLEAN,4,Newsletter", items);
-            Assert.Contains("TBL_COMPANY.NAME=STRING,255,Company", items);
+            Assert.Contains("TBL_COMPANY.NAME=STRING,100,Company", items);
         }
 
         [Fact]

@@ -44,28 +44,21 @@ namespace ActD3Hlpr
 
         public bool Login(string username, string password)
         {
-            string U, P;
-            bool result = true;
-
-            U = username;
-            P = password;
             // A null password is sent as an empty string. The username is passed through
             // unchanged.
             if (password == null)
-                P = "";
-            framework.LogOn(fPadFile, U, P);
+                password = "";
+            framework.LogOn(fPadFile, username, password);
             // This is true whenever LogOn returns. A failed logon shows up as an exception from
             // LogOn, never as false.
-            return result;
+            return true;
         }
 
         public bool Logout()
         {
-            bool result = true;
-
             // This always returns true if LogOff does not throw.
             framework.LogOff();
-            return result;
+            return true;
         }
 
         public string ErrorResultString()
@@ -121,16 +114,12 @@ namespace ActD3Hlpr
 
         public IRDIHelperListResults SearchContacts(string FieldToSearch, int MethodToSearch, string SearchValue)
         {
-            QUAVIREXActListAllContacts lstContacts;
-            QUAVIREXActListContactsBeginsWith lstBeginsWith;
-            QUAVIREXActListContactsContains lstContains;
             IRDIHelperListResults lstResults;
             
             // Find contacts...
             if ((SearchValue == "") || (SearchValue == null))
             {
-                lstContacts = new QUAVIREXActListAllContacts(framework,ActHelper.ContactFullFieldname(FieldToSearch));
-                lstResults = (IRDIHelperListResults)lstContacts;
+                lstResults = new QUAVIREXActListAllContacts(framework,ActHelper.ContactFullFieldname(FieldToSearch));
             }
             else
             {
@@ -138,13 +127,11 @@ namespace ActD3Hlpr
                 // "contains".
                 if (MethodToSearch == 0)
                 {
-                    lstBeginsWith = new QUAVIREXActListContactsBeginsWith(framework, ActHelper.ContactFullFieldname(FieldToSearch), SearchValue);
-                    lstResults = (IRDIHelperListResults)lstBeginsWith;
+                    lstResults = new QUAVIREXActListContactsBeginsWith(framework, ActHelper.ContactFullFieldname(FieldToSearch), SearchValue);
                 }
                 else
                 {
-                    lstContains = new QUAVIREXActListContactsContains(framework, ActHelper.ContactFullFieldname(FieldToSearch), SearchValue);
-                    lstResults = (IRDIHelperListResults)lstContains;
+                    lstResults = new QUAVIREXActListContactsContains(framework, ActHelper.ContactFullFieldname(FieldToSearch), SearchValue);
                 }
 
             }
@@ -220,12 +207,10 @@ namespace ActD3Hlpr
 
         public bool UpdateContact(string ContactId, string FieldId, string Value)
         {
-            bool result;
             ContactFieldDescriptor contactField;
             CompanyFieldDescriptor companyField;
             Guid gContactId;
 
-            result = false;
             // Fields are split between contact and company the same way as in LoadContact.
             if (FieldIsContactField(FieldId))
             {
@@ -258,8 +243,7 @@ namespace ActD3Hlpr
                 fCurCompany.Update();
             }
             // This is true only when every step above completed without throwing.
-            result = true;
-            return result;
+            return true;
         }
         #endregion
 
@@ -298,23 +282,21 @@ namespace ActD3Hlpr
             /** Get a list of companies matching the contact Id as a staff member.
             return a newline delimited list of company contact Ids
              */
-            Contact fStaffContact;
+            Contact staffContact;
             Guid gContactId;
             CompanyList lstCompanies;
             String sResult;
-            Guid gTemp;
 
             // ContactId must be a GUID string, or the constructor throws FormatException.
             gContactId = new Guid(ContactId);
-            fStaffContact = framework.Contacts.GetContactsByID(null, new Guid[] { gContactId })[0];
-            lstCompanies = framework.Companies.GetCompaniesByStaticContact(fStaffContact, null);
+            staffContact = framework.Contacts.GetContactsByID(null, new Guid[] { gContactId })[0];
+            lstCompanies = framework.Companies.GetCompaniesByStaticContact(staffContact, null);
             sResult = "";
             // IDs are joined with "\n" followed by "\r", with no separator after the last one. Two
             // companies give "id1\n\rid2", and no companies give an empty string.
-            for (int i = 0, loopTo = (lstCompanies.Count - 1); i <= loopTo; i++)
+            for (int i = 0; i <= lstCompanies.Count - 1; i++)
             {
-                gTemp = lstCompanies[i].ID;
-                sResult = sResult + gTemp.ToString();
+                sResult = sResult + lstCompanies[i].ID.ToString();
                 if (i != (lstCompanies.Count - 1))
                     sResult = sResult + "\n" + "\r";
             }
@@ -365,7 +347,7 @@ namespace ActD3Hlpr
             S = S.ToLower();
             // Only yes, true, -1, 1, y, t and x count as true. Any other text, including "no", "0"
             // and "", becomes false.
-            result = (S == "yes" | S == "true" | S == "-1" | S == "1" | S == "y" | S == "t" | S == "x" ? true : false);
+            result = (S == "yes" | S == "true" | S == "-1" | S == "1" | S == "y" | S == "t" | S == "x");
             return result;
         }
 

@@ -33,7 +33,7 @@ namespace ActD3Hlpr
 			// Only the first character of aDelimiter is used, so it must hold at least one
 			// character. The result equals the number of split parts: "a.b.c" gives 3, and a
 			// string without the delimiter, including the empty string, gives 1.
-			int numstrings = aString.Split(aDelimiter[0]).Length - 1 + 1;
+			int numstrings = aString.Split(aDelimiter[0]).Length;
 			return numstrings;
 		}   
 
@@ -54,7 +54,7 @@ namespace ActD3Hlpr
 			if (parts.Length -1 < aNum - 1)
 				sResult = "";
 			else
-				sResult = parts[aNum - 1].ToString();
+				sResult = parts[aNum - 1];
 			return sResult;
 		}
 
@@ -272,7 +272,6 @@ namespace ActD3Hlpr
 			string sLength;
 			try
 			{
-				sLength = "254";
 				Act.Framework.Database.FieldDescriptorCollection fields = framework.Fields.GetFields( manager == framework.Companies ? RecordType.Company : RecordType.Contact );
 				Act.Framework.Database.FieldDescriptor col = fields.FindByColumnName( field.ColumnName );
 				sLength = col.GetLength().ToString();
@@ -463,7 +462,7 @@ namespace ActD3Hlpr
 				for ( int i = 0; i<=fContactFields.Length-1; i++) 
 				{
 					if (fContactFields[i].Name == fieldname)
-						sPrompt = fContactFields[i].DisplayName.ToString();
+						sPrompt = fContactFields[i].DisplayName;
 				}
 			}
 			else
@@ -471,7 +470,7 @@ namespace ActD3Hlpr
 				for ( int i = 0; i<=fCompanyFields.Length-1; i++) 
 				{
 					if (fCompanyFields[i].Name == fieldname)
-						sPrompt = fCompanyFields[i].DisplayName.ToString();
+						sPrompt = fCompanyFields[i].DisplayName;
 				}
 			}
 			return sPrompt;
